@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class MenuSceneLoader : MonoBehaviour {
+
+    public GameObject menuUI;
+    GameObject m_Go;
+
+    /// <summary>
+    /// Creates one copy of the menu prefab for each loader instance as it wakes.
+    /// </summary>
+    void Awake()
+    {
+        if (m_Go == null)
+        {
+            m_Go = Instantiate(menuUI);
+        }
+    }
+}
