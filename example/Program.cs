@@ -83,6 +83,7 @@ Input.keysHeld.Clear();
 Show();
 Hit(coin);
 Hit(enemyHead);
+// The squashed enemy goes after 2 s; then the spawned item is the one body left.
 Play(150);
 Hit(questionBlock);
 Hit(Object.FindObjectOfType<Rigidbody2D>().gameObject);
