@@ -74,7 +74,6 @@ public class handleDeath : MonoBehaviour {
 
             } else {
 
-                transform.localScale = new Vector3(1, 2.03f, 0);
                 transform.position = transform.position + new Vector3(-1.0f, 1.0f, 0);
                 grown = false;
 
